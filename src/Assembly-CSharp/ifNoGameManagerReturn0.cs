@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+//當該場景沒有gamemanager開頭場景，回開頭場景
+public class ifNoGameManagerReturn0 : MonoBehaviour
+{
+    GameObject _gameMamager;
+    void Start()
+    {
+
+        try
+        {
+            _gameMamager = GameObject.Find("GameManager");
+        }
+        catch
+        {
+            print(1);
+            throw;
+        }
+        if (_gameMamager == null)
+        {
+            SceneManager.LoadScene("0");
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class chatText : MonoBehaviour {
+    /*status: incomplete
+        [/position]
+    */
+    [TextArea]
+    public string _text;
+
+    public GameObject _textObject;
+    public GameObject _bg;
+
+    int _1lineTextNum;
+}

@@ -1,0 +1,85 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class en_GmShowObject : MonoBehaviour
+{
+
+    /*status: passed
+        [/enable, /update]
+        [/update]
+    */
+    public GameObject _object;
+    public bool _showOrHide = true;
+    public bool _ifFalseHideOrShow;
+    public enum option2 {
+        items,
+        scene
+    }
+    public option2 _load;
+    public int _number;
+    public enum option3 {
+        equal,
+        greater,
+        less
+    }
+    public option3 _equalGreaterLess;
+    public int _value;
+    public bool _update;
+    public float _updateTime = 0.5f;
+
+    // ==========
+    void OnEnable() {
+        if (GameManager._gameManager != null) {
+            _v_show();
+        }
+        if (_update) {
+			print ("updateLoad");
+            StopCoroutine("_IE");
+            StartCoroutine("_IE");
+        }
+    }
+    // ==========
+    void _v_show() {
+        int _load__v = 0;
+        bool _congruent = false;
+        //setting
+        if (_load.ToString() == "items") {
+            _load__v = GameManager._gameManager.GetComponent<GameManager>()._save_items[_number];
+        } else if (_load.ToString() == "scene") {
+            _load__v = GameManager._gameManager.GetComponent<GameManager>()._save_scene[_number];
+        }
+        //judge
+        if (_equalGreaterLess.ToString() == "equal") {
+            if (_load__v == _value) {
+                _congruent = true;
+            }
+        } else if (_equalGreaterLess.ToString() == "greater") {
+            if (_load__v > _value) {
+                _congruent = true;
+            }
+        } else if (_equalGreaterLess.ToString() == "less") {
+            if (_load__v < _value) {
+                _congruent = true;
+            }
+        }
+
+        //act
+        if (_congruent) {
+            _object.SetActive(_showOrHide);
+        } else {
+            if (_ifFalseHideOrShow) {
+                _object.SetActive(!_showOrHide);
+            }
+        }
+    }
+
+    // ==========
+    IEnumerator _IE() {
+        while (true) {
+            yield return new WaitForSeconds(_updateTime);
+            _v_show();
+        }
+    }
+    // ==========
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class en_hideAllChild : MonoBehaviour
+{
+    /*status: complete
+    [/enable]
+    */
+
+    public GameObject _object;
+
+    // ==========
+
+    void OnEnable() {
+        if (_object == null) {
+            _object = this.gameObject;
+        }
+
+        foreach (Transform _child in _object.transform) {
+            _child.gameObject.SetActive(false);
+        }
+    }
+}

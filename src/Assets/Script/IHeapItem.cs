@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public interface IHeapItem <T>:System.IComparable<T>{
+
+	int heapIndex{
+		get;
+		set;
+	}
+}

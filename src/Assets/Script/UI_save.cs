@@ -1,0 +1,97 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class UI_save : MonoBehaviour
+{
+	public string _saveChoose = "";
+	public bool _SaveOrLoad = false;
+	public int _choose = 0;
+
+	bool _canHandle = false;
+	GameObject _8icon;
+	GameObject _confirm;
+
+    void Start()
+    {
+		_8icon = transform.Find("icon").gameObject;
+		_confirm = transform.Find("confirm").gameObject;
+    }
+
+    void OnEnable()
+    {
+		GameManager._gameManager.GetComponent<GameManager>()._saveOpen = true;
+		_canHandle = true;
+		_choose = 0;
+		_saveChoose = "";
+		transform.Find("choose").gameObject.SetActive(false);
+		transform.Find("confirm").gameObject.SetActive(false);
+    }
+
+	IEnumerator _IE_canHandle()
+	{
+		_canHandle = false;
+		yield return new WaitForSeconds(0.2f);
+		_canHandle = true;
+	}
+
+    void Update()
+    {
+		if(Input.GetKeyDown(KeyCode.X))
+		{
+			this.gameObject.SetActive(false);
+		}
+
+		if(Input.GetKeyDown(KeyCode.Z))
+		{
+			_confirm.GetComponent<UI_Button>()._mouseDown();
+		}
+
+		if(_canHandle)
+		{
+			if(Input.GetAxis("Horizontal")>0.5f)
+			{
+				StartCoroutine("_IE_canHandle");
+				if(_choose<8)
+				{
+					_8icon.transform.GetChild(_choose).gameObject.GetComponent<UI_Button>()._mouseDown();
+					transform.GetComponent<AudioSource>().Play();
+				}
+			}
+			if(Input.GetAxis("Horizontal")<-0.5f)
+			{
+				StartCoroutine("_IE_canHandle");
+				if(_choose>1)
+				{
+					_8icon.transform.GetChild(_choose-2).gameObject.GetComponent<UI_Button>()._mouseDown();
+					transform.GetComponent<AudioSource>().Play();
+				}
+			}
+			if(Input.GetAxis("Vertical")>0.5f)
+			{
+				StartCoroutine("_IE_canHandle");
+				if(_choose>4)
+				{
+					_8icon.transform.GetChild(_choose-5).gameObject.GetComponent<UI_Button>()._mouseDown();
+					transform.GetComponent<AudioSource>().Play();
+				}
+			}
+			if(Input.GetAxis("Vertical")<-0.5f)
+			{
+				StartCoroutine("_IE_canHandle");
+				if(_choose<5)
+				{
+					_8icon.transform.GetChild(_choose+3).gameObject.GetComponent<UI_Button>()._mouseDown();
+					transform.GetComponent<AudioSource>().Play();
+				}
+			}
+		}
+    }
+
+    void OnDisable()
+    {
+		GameManager._gameManager.GetComponent<GameManager>()._saveOpen = false;
+    }
+}
