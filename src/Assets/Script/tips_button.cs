@@ -11,4 +11,9 @@ public class tips_button : MonoBehaviour
     {
         
     }
+    //點到的提示物件，使用物件時用
+    void OnMouseDown()
+    {
+        GameManager._gameManager.GetComponent<GameManager>()._chooseTips = gameObject;
+    }
 }
