@@ -35,7 +35,7 @@ public class sc10_railCar : MonoBehaviour
             _railCar.GetComponent<Animator>().Play("1");
             _railCar.transform.GetChild(_nowRailNum).transform.localScale = new Vector3(1, 1, 1);
 
-            _v2 = _position[0].transform.position - _railCar.transform.position;
+            _v2 = _position[_nowRailNum].transform.position - _railCar.transform.position;
             while (_v2.magnitude > 0.1f)
             {
                 yield return new WaitForSeconds(0.05f);
