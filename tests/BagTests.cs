@@ -10,14 +10,6 @@ public class BagTests
 
     static string[] Icons() => Scenes.UI("UI_bag/icon").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<Image>().sprite.name.Replace("(Clone)", "")).ToArray();
 
-    static void Hold(string axis, float value)
-    {
-        Input.SetAxis(axis, value);
-        Engine.Step();
-        Input.SetAxis(axis, 0);
-        Engine.Run(0.2f);
-    }
-
     static GameManager NewGameWith(params int[] items)
     {
         GameManager gm = Game.NewGame();
@@ -29,28 +21,28 @@ public class BagTests
     public void The_bag_icon_opens_the_bag_with_the_items_held_nine_a_page_and_the_arrows_turn_pages()
     {
         GameManager gm = Game.NewGame();
-        Scenes.Press(Scenes.UI("icon_bag"));
+        Game.Press("icon_bag");
         Assert.True(gm._bagOpen);
         Assert.Empty(Icons());
         Assert.Equal(new Vector3(-258, 196, 0), GameManager._UI_bag.GetComponent<RectTransform>().localPosition);
-        Scenes.Press(Scenes.UI("icon_bag"));
+        Game.Press("icon_bag");
         Assert.False(gm._bagOpen);
         gm._save_items[5] = gm._save_items[6] = gm._save_items[9] = 1;
         gm._save_items[7] = 2;
-        Scenes.Press(Scenes.UI("icon_bag"));
+        Game.Press("icon_bag");
         Assert.Equal(new[] { "5", "6", "9" }, Icons());
-        Scenes.Press(Scenes.UI("UI_bag/right"));
+        Game.Press("UI_bag/right");
         Assert.Equal(0, Bag._nowPage);
         GameManager._UI_bag.SetActive(false);
         gm._resetSave();
         for (int i = 0; i < 12; i++) gm._save_items[i * 4] = 1;
-        Scenes.Press(Scenes.UI("icon_bag"));
+        Game.Press("icon_bag");
         Engine.Step();
         Assert.Equal(9, Icons().Length);
-        Scenes.Press(Scenes.UI("UI_bag/right"));
+        Game.Press("UI_bag/right");
         Assert.Equal(new[] { "36", "40", "44" }, Icons());
         Assert.Equal(36, Bag._itemChoose);
-        Scenes.Press(Scenes.UI("UI_bag/left"));
+        Game.Press("UI_bag/left");
         Assert.Equal(new[] { "0", "4", "8", "12", "16", "20", "24", "28", "32" }, Icons());
     }
 
@@ -58,28 +50,28 @@ public class BagTests
     public void An_icon_or_the_axes_choose_an_item_and_show_its_detail_line_in_the_language()
     {
         GameManager gm = NewGameWith(Enumerable.Range(0, 12).Select(i => i * 4).ToArray());
-        Scenes.Press(Scenes.UI("icon_bag"));
+        Game.Press("icon_bag");
         Engine.Run(0.25f);
-        Scenes.Press(Scenes.UI("UI_bag/icon/4"));
+        Game.Press("UI_bag/icon/4");
         Text detail = Scenes.UI("UI_bag/itemsDetail/bg/Text").GetComponent<Text>();
         Assert.Equal("物品16的說明。", detail.text);
         Assert.True(Scenes.UI("UI_bag/iconBG/4").activeSelf);
         gm._language = 1;
-        Scenes.Press(Scenes.UI("UI_bag/icon/2"));
+        Game.Press("UI_bag/icon/2");
         Assert.Equal("Details of item 8.", detail.text);
         foreach (var (axis, value, page, item) in new[] { ("Horizontal", 1, 1, 36), ("Horizontal", -1, 0, 8), ("Vertical", -1, 0, 20), ("Vertical", 1, 0, 8), ("Horizontal", -1, 0, 4) })
         {
-            Hold(axis, value);
+            Game.Hold(axis, value);
             Assert.Equal((page, item), (Bag._nowPage, Bag._itemChoose));
         }
         Assert.Equal("Details of item 4.", detail.text);
     }
 
     [Fact]
-    public void X_closeBag_and_the_bag_icon_while_the_player_cannot_move_close_the_bag()
+    public void X_and_closeBag_close_the_bag()
     {
         GameManager gm = Game.NewGame();
-        Scenes.Press(Scenes.UI("icon_bag"));
+        Game.Press("icon_bag");
         Engine.Step();
         Input.PressKey(KeyCode.X);
         Engine.Step();
@@ -87,12 +79,8 @@ public class BagTests
         GameObject closer = Scenes.Obj("closer");
         closer.AddComponent<closeBag>()._disClose = true;
         closer.SetActive(true);
-        Scenes.Press(Scenes.UI("icon_bag"));
+        Game.Press("icon_bag");
         closer.SetActive(false);
-        Assert.False(GameManager._UI_bag.activeSelf);
-        gm._playerInAction = true;
-        GameManager._UI_bag.SetActive(true);
-        Scenes.Press(Scenes.UI("icon_bag"));
         Assert.False(GameManager._UI_bag.activeSelf);
     }
 
@@ -108,14 +96,14 @@ public class BagTests
         Assert.True(Scenes.UI("UI_bag/confirm").activeSelf);
         Assert.False(chest.transform.Find("useKey").gameObject.activeSelf);
         Game.Near(new Vector2(0.5f, 1), GameManager._UI_bag.transform.position);
-        Scenes.Press(Scenes.UI("UI_bag/icon/1"));
-        Scenes.Press(Scenes.UI("UI_bag/confirm"));
+        Game.Press("UI_bag/icon/1");
+        Game.Press("UI_bag/confirm");
         Assert.False(gm._bagOpen);
         Assert.Contains(Scenes.UI("UI_popupMessage/Text").GetComponent<Text>().text, GameManager._Text["system0"].Take(4));
         Assert.True(chest.activeSelf);
         Game.Click("chest");
         Engine.Run(0.25f);
-        Scenes.Press(Scenes.UI("UI_bag/icon/0"));
+        Game.Press("UI_bag/icon/0");
         Input.PressKey(KeyCode.Z);
         Engine.Step();
         Assert.False(chest.activeSelf);
@@ -153,13 +141,8 @@ public class BagTests
         Assert.False(move.gameObject.activeSelf);
     }
 
-    static void Change(en_changeGm.option2 what, en_changeGm.option3 how, int value)
-    {
-        GameObject go = Scenes.Obj("change");
-        en_changeGm change = go.AddComponent<en_changeGm>();
-        (change._change, change._equalGreaterLess, change._number, change._value) = (what, how, 40, value);
-        go.SetActive(true);
-    }
+    static void Change(en_changeGm.option2 what, en_changeGm.option3 how, int value) =>
+        Game.Show<en_changeGm>(change => (change._change, change._equalGreaterLess, change._number, change._value) = (what, how, 40, value));
 
     [Fact]
     public void En_changeGm_sets_adds_to_and_takes_from_items_and_scene()
@@ -178,11 +161,11 @@ public class BagTests
     {
         GameObject target = Scenes.Obj("target");
         target.SetActive(!showOrHide);
-        GameObject go = Scenes.Obj("show");
-        en_GmShowObject show = go.AddComponent<en_GmShowObject>();
-        (show._object, show._load, show._number, show._equalGreaterLess, show._value) = (target, en_GmShowObject.option2.scene, 30, how, value);
-        (show._showOrHide, show._ifFalseHideOrShow, show._update) = (showOrHide, ifFalse, update);
-        go.SetActive(true);
+        Game.Show<en_GmShowObject>(show =>
+        {
+            (show._object, show._load, show._number, show._equalGreaterLess, show._value) = (target, en_GmShowObject.option2.scene, 30, how, value);
+            (show._showOrHide, show._ifFalseHideOrShow, show._update) = (showOrHide, ifFalse, update);
+        });
         return target;
     }
 

@@ -96,9 +96,7 @@ public class ChatTests
         foreach (var (language, num, seconds) in new[] { (0, 0, 0.1f + 0.8f + 0.5f), (1, 1, 0.1f + 0.6f + 0.5f) })
         {
             gm._language = language;
-            GameObject rig = Scenes.Obj("rig");
-            rig.AddComponent<showPopupMessage>()._num = num;
-            rig.SetActive(true);
+            GameObject rig = Game.Show<showPopupMessage>(show => show._num = num).gameObject;
             Assert.Equal(GameManager._Text["cheekItems" + language][num], text.text);
             Assert.Equal(new Vector2(text.text.Length * 30, 67), Scenes.UI("UI_popupMessage/bg").GetComponent<RectTransform>().sizeDelta);
             Engine.Run(seconds - 0.04f);

@@ -5,32 +5,17 @@ using Xunit;
 // jobs 14 to 17: the gears, the safe, the book, the rails
 public class PuzzleTests
 {
-    static void Hold(string axis, float value, float wait)
-    {
-        Input.SetAxis(axis, value);
-        Engine.Step();
-        Input.SetAxis(axis, 0);
-        Engine.Run(wait);
-    }
-
-    static GameObject With<T>(string name, GameObject parent) where T : Component
-    {
-        GameObject go = Scenes.Obj(name, parent);
-        go.AddComponent<T>();
-        return go;
-    }
-
     // 2x3 knobs named 0 to 5 under knob
     static s14_machineBig Machine()
     {
-        GameObject root = With<AudioSource>("machine", null);
+        GameObject root = Game.With<AudioSource>("machine", null);
         s14_machineBig machine = root.AddComponent<s14_machineBig>();
         machine._knob = new int[6];
         machine._successShowObject = Scenes.Obj("success", root, false);
         Scenes.Obj("chooseArrow", root, false);
         Scenes.Obj("close", root);
         GameObject knob = Scenes.Obj("knob", root);
-        for (int i = 0; i < 6; i++) With<s14_machineBigClick>(i.ToString(), knob).transform.position = new Vector3(i % 2 * 2, -(i / 2) * 2, 0);
+        for (int i = 0; i < 6; i++) Game.With<s14_machineBigClick>(i.ToString(), knob).transform.position = new Vector3(i % 2 * 2, -(i / 2) * 2, 0);
         root.SetActive(true);
         Engine.Step();
         return machine;
@@ -74,7 +59,7 @@ public class PuzzleTests
         Assert.False(machine.transform.Find("chooseArrow").gameObject.activeSelf);
         foreach (var (axis, value, chosen) in new[] { ("Horizontal", -1, 5), ("Horizontal", 1, 0), ("Vertical", -1, 2), ("Vertical", -1, 4), ("Vertical", -1, 4), ("Vertical", 1, 2), ("Horizontal", 1, 3) })
         {
-            Hold(axis, value, 0.2f);
+            Game.Hold(axis, value);
             Assert.Equal(chosen, machine._nowChooseKnob);
         }
         Assert.Equal(new Vector3(2, -1.2f, 0), machine.transform.Find("chooseArrow").position);
@@ -85,12 +70,12 @@ public class PuzzleTests
 
     static sc6_safeCase Safe(int lockNum, bool horizontalOrVertical = false)
     {
-        GameObject root = With<AudioSource>("safe", null);
+        GameObject root = Game.With<AudioSource>("safe", null);
         sc6_safeCase safe = root.AddComponent<sc6_safeCase>();
         (safe._lockNum, safe._HorizontalOrVertical) = (lockNum, horizontalOrVertical);
         safe._num = Enumerable.Range(0, 10).Select(i => Resources.Load<Sprite>("UI/itemsIcon/" + i)).ToArray();
-        safe._codePic = Enumerable.Range(0, 3).Select(i => With<SpriteRenderer>("code" + i, root)).ToArray();
-        safe._arrow = Enumerable.Range(1, 6).Select(i => With<SpriteRenderer>("arrow" + i, root)).ToArray();
+        safe._codePic = Enumerable.Range(0, 3).Select(i => Game.With<SpriteRenderer>("code" + i, root)).ToArray();
+        safe._arrow = Enumerable.Range(1, 6).Select(i => Game.With<SpriteRenderer>("arrow" + i, root)).ToArray();
         for (int i = 0; i < 6; i++) (safe._arrow[i].AddComponent<sc6_safeCaseArrow>()._arrowNum, safe._arrow[i].GetComponent<sc6_safeCaseArrow>()._manager) = (i + 1, root);
         safe._showObject = Scenes.Obj("open", root, false);
         root.SetActive(true);
@@ -134,12 +119,12 @@ public class PuzzleTests
             foreach (string move in moves.Split(' '))
             {
                 Assert.False(safe._success);
-                Hold(move == "L" || move == "R" ? "Horizontal" : "Vertical", move == "L" || move == "D" ? -1 : 1, 0.3f);
+                Game.Hold(move == "L" || move == "R" ? "Horizontal" : "Vertical", move == "L" || move == "D" ? -1 : 1, 0.3f);
             }
             Engine.Run(0.1f);
             Assert.Equal(lockNum == 1 ? 912 : 369, safe._3code[0] * 100 + safe._3code[1] * 10 + safe._3code[2]);
             Assert.True(safe._success && safe._showObject.activeSelf);
-            Hold("Horizontal", 1, 0.3f);
+            Game.Hold("Horizontal", 1, 0.3f);
             Assert.Equal(lockNum == 1 ? 912 : 369, safe._3code[0] * 100 + safe._3code[1] * 10 + safe._3code[2]);
             safe.gameObject.SetActive(false);
         }
@@ -151,14 +136,14 @@ public class PuzzleTests
         Game.NewGame();
         GameObject root = Scenes.Obj("book");
         sc10_book book = root.AddComponent<sc10_book>();
-        (book._bookCover, book._bookPage) = (With<Animator>("cover", root), With<Animator>("page", root));
-        (book._pic, book._bookPageRPic) = (With<SpriteRenderer>("pic", root), With<SpriteRenderer>("picR", root));
+        (book._bookCover, book._bookPage) = (Game.With<Animator>("cover", root), Game.With<Animator>("page", root));
+        (book._pic, book._bookPageRPic) = (Game.With<SpriteRenderer>("pic", root), Game.With<SpriteRenderer>("picR", root));
         (book._pageR, book._pageL, book._close) = (Scenes.Obj("pageR", root), Scenes.Obj("pageL", root), Scenes.Obj("close", root));
         Scenes.Obj("0", book._pageR);
         Scenes.Obj("0", book._pageL);
         book._picGroup = Enumerable.Range(0, 3).Select(i => Resources.Load<Sprite>("UI/itemsIcon/" + i)).ToArray();
-        sc10_bookClick right = With<sc10_bookClick>("right", root).GetComponent<sc10_bookClick>();
-        sc10_bookClick left = With<sc10_bookClick>("left", root).GetComponent<sc10_bookClick>();
+        sc10_bookClick right = Game.With<sc10_bookClick>("right", root).GetComponent<sc10_bookClick>();
+        sc10_bookClick left = Game.With<sc10_bookClick>("left", root).GetComponent<sc10_bookClick>();
         (right._book, right._right, left._book, left._left) = (root, true, root, true);
         root.SetActive(true);
         Engine.Step();
@@ -193,7 +178,7 @@ public class PuzzleTests
         }
         manager.AddComponent<sc10_railCarManager>();
         Scenes.Obj("turn", Scenes.Obj("3", root), false).AddComponent<sc10_rail>();
-        GameObject car = With<Animator>("car", root);
+        GameObject car = Game.With<Animator>("car", root);
         car.AddComponent<Rigidbody2D>();
         Scenes.Obj("sprite", car);
         Scenes.Obj("1", car);

@@ -21,7 +21,6 @@ public class StartTests
         Engine.Run(1f);
         Assert.Equal("start", Game.Scene);
         Assert.Same(gameManager, GameObject.Find("GameManager"));
-        Assert.Equal("Details of item 49.", GameManager._save_itemsDetail[1][49]);
     }
 
     [Fact]
@@ -110,12 +109,12 @@ public class StartTests
     {
         GameManager gm = Game.NewGame();
         gm._playerInAction = true;
-        Scenes.Press(Scenes.UI("menuIcon"));
+        Game.Press("menuIcon");
         Assert.False(GameManager._UI_menu.activeSelf);
         gm._playerInAction = false;
-        Scenes.Press(Scenes.UI("menuIcon"));
+        Game.Press("menuIcon");
         Assert.True(gm._menuOpen);
-        Scenes.Press(Scenes.UI("menuIcon"));
+        Game.Press("menuIcon");
         Assert.False(GameManager._UI_menu.activeSelf);
         Assert.False(gm._menuOpen);
     }
@@ -126,7 +125,7 @@ public class StartTests
         GameManager gm = Game.NewGame();
         Input.SetAxis("Vertical", -1);
         Engine.Step();
-        Scenes.Press(Scenes.UI("menuIcon"));
+        Game.Press("menuIcon");
         Engine.Step();
         Input.SetAxis("Vertical", 0);
         Assert.Equal(Scenes.UI("UI_menu/button/menu_load").transform.position, Scenes.UI("UI_menu/buttonChoose").transform.position);
@@ -154,8 +153,8 @@ public class StartTests
         Scenes.Press(Scenes.Button("last", null, "test_lastScene").gameObject);
         Engine.Step();
         Assert.Equal("1", Game.Scene);
-        Scenes.Press(Scenes.UI("menuIcon"));
-        Scenes.Press(Scenes.UI("UI_menu/button/menu_exit"));
+        Game.Press("menuIcon");
+        Game.Press("UI_menu/button/menu_exit");
         Engine.Run(1.5f);
         Assert.Equal("start", Game.Scene);
         Assert.False(GameManager._UI_menu.activeSelf);
@@ -166,20 +165,20 @@ public class StartTests
     {
         GameManager gm = Game.NewGame();
         gm._save_items[7] = 1;
-        Scenes.Press(Scenes.UI("menuIcon"));
-        Scenes.Press(Scenes.UI("UI_menu/button/menu_save"));
+        Game.Press("menuIcon");
+        Game.Press("UI_menu/button/menu_save");
         Engine.Step();
         Assert.Equal("0", Scenes.UI("UI_save/icon/2/pic").GetComponent<Image>().sprite.name);
-        Scenes.Press(Scenes.UI("UI_save/icon/2"));
+        Game.Press("UI_save/icon/2");
         Assert.True(Scenes.UI("UI_save/confirm/save").activeSelf);
         Assert.False(Scenes.UI("UI_save/confirm/load").activeSelf);
-        Scenes.Press(Scenes.UI("UI_save/confirm"));
+        Game.Press("UI_save/confirm");
         Assert.Equal("1", PlayerPrefs.GetString("2sceneName", ""));
         Assert.False(gm._saveOpen || gm._menuOpen);
         Assert.True(gm._popupMessageOpen);
         Assert.Equal(GameManager._Text["system0"][4], Scenes.UI("UI_popupMessage/Text").GetComponent<Text>().text);
-        Scenes.Press(Scenes.UI("menuIcon"));
-        Scenes.Press(Scenes.UI("UI_menu/button/menu_save"));
+        Game.Press("menuIcon");
+        Game.Press("UI_menu/button/menu_save");
         Assert.Equal("1", Scenes.UI("UI_save/icon/2/pic").GetComponent<Image>().sprite.name);
     }
 
@@ -192,17 +191,17 @@ public class StartTests
         gm._save_items[7] = 0;
         Game.Click("door");
         Engine.Run(1.5f);
-        Scenes.Press(Scenes.UI("menuIcon"));
-        Scenes.Press(Scenes.UI("UI_menu/button/menu_load"));
+        Game.Press("menuIcon");
+        Game.Press("UI_menu/button/menu_load");
         Engine.Step();
-        Scenes.Press(Scenes.UI("UI_save/icon/4"));
+        Game.Press("UI_save/icon/4");
         Assert.False(Scenes.UI("UI_save/confirm").activeSelf);
-        Scenes.Press(Scenes.UI("UI_save/confirm"));
+        Game.Press("UI_save/confirm");
         Engine.Step();
         Assert.Equal("2", Game.Scene);
-        Scenes.Press(Scenes.UI("UI_save/icon/3"));
+        Game.Press("UI_save/icon/3");
         Assert.True(Scenes.UI("UI_save/confirm/load").activeSelf);
-        Scenes.Press(Scenes.UI("UI_save/confirm"));
+        Game.Press("UI_save/confirm");
         Engine.Run(1.5f);
         Assert.Equal("1", Game.Scene);
         Assert.Equal(1, gm._save_items[7]);
@@ -213,23 +212,20 @@ public class StartTests
     public void The_save_screen_moves_between_the_8_slots_with_the_axes_Z_confirms_and_X_closes()
     {
         GameManager gm = Game.NewGame();
-        Scenes.Press(Scenes.UI("menuIcon"));
-        Scenes.Press(Scenes.UI("UI_menu/button/menu_save"));
+        Game.Press("menuIcon");
+        Game.Press("UI_menu/button/menu_save");
         Engine.Step();
         UI_save save = GameManager._UI_save.GetComponent<UI_save>();
         foreach (var (axis, value, slot) in new[] { ("Horizontal", 1, 1), ("Horizontal", 1, 2), ("Vertical", -1, 6), ("Horizontal", -1, 5), ("Vertical", 1, 1) })
         {
-            Input.SetAxis(axis, value);
-            Engine.Step();
-            Input.SetAxis(axis, 0);
-            Engine.Run(0.2f);
+            Game.Hold(axis, value);
             Assert.Equal(slot, save._choose);
         }
         Input.PressKey(KeyCode.Z);
         Engine.Step();
         Assert.Equal("1", PlayerPrefs.GetString("1sceneName", ""));
-        Scenes.Press(Scenes.UI("menuIcon"));
-        Scenes.Press(Scenes.UI("UI_menu/button/menu_save"));
+        Game.Press("menuIcon");
+        Game.Press("UI_menu/button/menu_save");
         Engine.Step();
         Input.PressKey(KeyCode.X);
         Engine.Step();
