@@ -27,7 +27,7 @@ Show("back through the door");
 
 GameObject.Find("key").SendMessage("OnMouseDown");
 Engine.Run(1f);
-Show("pick up the key (item 3)");
+Show("pick up the key (item 3), the key hidden: " + (GameObject.Find("key") == null));
 
 Scenes.Press(Scenes.UI("icon_bag"));
 Engine.Run(0.3f);
