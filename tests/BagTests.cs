@@ -113,29 +113,26 @@ public class BagTests
     }
 
     [Fact]
-    public void ItemsMoveToUI_swings_past_the_bag_icon_from_a_few_units_and_finishes_where_a_check_lands_on_it()
+    public void ItemsMoveToUI_takes_the_item_to_the_bag_icon_from_its_right_and_its_left_then_hides_it_and_shows_the_next_object()
     {
         GameManager gm = Game.NewGame();
         GameObject key = GameObject.Find("key");
         Game.Click("key");
-        Engine.Run(3f);
+        Engine.Run(2f);
         Assert.True(Scenes.UI("UI_sound/getItems").GetComponent<AudioSource>().isPlaying);
         Assert.Equal("UI", key.GetComponent<SpriteRenderer>().sortingLayerName);
-        Assert.True(key.activeSelf);
-        Assert.True(((Vector2)key.transform.position - (Vector2)GameManager._icon_bag.transform.position).magnitude > 5f);
-        Assert.NotNull(GameObject.Find("getKey"));
+        Assert.False(key.activeSelf);
+        Assert.Null(GameObject.Find("getKey"));
         Assert.Equal(1, gm._save_items[3]);
 
         GameObject rig = Scenes.Obj("rig");
         GameObject item = Scenes.Obj("item", rig);
-        item.transform.position = GameManager._icon_bag.transform.position + new Vector3(13.5f, 0, 0);
+        item.transform.position = GameManager._icon_bag.transform.position + new Vector3(-4, 0, 0);
         itemsMoveToUI move = Scenes.Obj("move", rig).AddComponent<itemsMoveToUI>();
         move._object = item;
         move._whenOverShowObject = Scenes.Obj("next", rig, false);
         rig.SetActive(true);
-        Engine.Run(0.18f);
-        Assert.True(item.activeSelf);
-        Engine.Step();
+        Engine.Run(2f);
         Assert.False(item.activeSelf);
         Assert.True(move._whenOverShowObject.activeSelf);
         Assert.False(move.gameObject.activeSelf);

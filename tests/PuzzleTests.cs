@@ -164,7 +164,7 @@ public class PuzzleTests
         Assert.Equal(book._picGroup[0], book._bookPageRPic.GetComponent<SpriteRenderer>().sprite);
     }
 
-    // switches 1 to 10 (save_scene 21 to 30) shown by the manager, a car with two children on positions 0 to 11
+    // switches 1 to 10 (save_scene 21 to 30) shown by the manager, a car with its picture as its one child, on positions 0 to 11
     static sc10_railCar Rails(params int[] switches)
     {
         GameManager gm = Game.NewGame();
@@ -181,7 +181,6 @@ public class PuzzleTests
         GameObject car = Game.With<Animator>("car", root);
         car.AddComponent<Rigidbody2D>();
         Scenes.Obj("sprite", car);
-        Scenes.Obj("1", car);
         sc10_railCar rail = Scenes.Obj("run", root, false).AddComponent<sc10_railCar>();
         rail._railCar = car;
         rail._position = Enumerable.Range(0, 12).Select(i => Scenes.Obj("p" + i, root)).ToArray();

@@ -44,7 +44,7 @@ public class itemsMoveToUI : MonoBehaviour {
             }
 
             Vector2 _v2 = (GameManager._icon_bag.transform.position - _object.transform.position).normalized;
-            _v2 *= 150;
+            _v2 *= Mathf.Min(150, ((Vector2)GameManager._icon_bag.transform.position - (Vector2)_object.transform.position).magnitude / 0.1f);
 
             _object.GetComponent<Rigidbody2D>().velocity = new Vector2(_v2.x + _f, _v2.y);
         }

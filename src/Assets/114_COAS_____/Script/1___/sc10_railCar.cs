@@ -33,7 +33,7 @@ public class sc10_railCar : MonoBehaviour
             if (GameManager._gameManager.GetComponent<GameManager>()._save_scene[21] != 0 && GameManager._gameManager.GetComponent<GameManager>()._save_scene[21] != 2) break;
             _nowRailNum = 1;
             _railCar.GetComponent<Animator>().Play("1");
-            _railCar.transform.GetChild(_nowRailNum).transform.localScale = new Vector3(1, 1, 1);
+            _railCar.transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
 
             _v2 = _position[_nowRailNum].transform.position - _railCar.transform.position;
             while (_v2.magnitude > 0.1f)
