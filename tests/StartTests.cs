@@ -72,7 +72,7 @@ public class StartTests
         Input.SetAxis("Vertical", -1);
         Engine.Run(0.1f);
         Input.SetAxis("Vertical", 0);
-        Engine.Step();
+        Engine.Run(0.2f);
         Assert.Equal(1, gm._controlType);
         Assert.Equal(GameObject.Find("newGame").transform.position, GameObject.Find("start").GetComponent<start_manager>()._buttonChoose.transform.position);
         Input.PressKey(KeyCode.Joystick1Button0);
@@ -199,7 +199,7 @@ public class StartTests
         Game.Press("UI_save/confirm");
         Engine.Step();
         Assert.Equal("2", Game.Scene);
-        Game.Press("UI_save/icon/3");
+        Game.Hold("Horizontal", 1);
         Assert.True(Scenes.UI("UI_save/confirm/load").activeSelf);
         Game.Press("UI_save/confirm");
         Engine.Run(1.5f);

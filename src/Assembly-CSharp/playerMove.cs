@@ -25,7 +25,7 @@ public class playerMove : MonoBehaviour
         //停止移動
         GameManager._player.GetComponent<PolyNavAgent>().enabled = false;
         GameManager._player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
-        while (((Vector2)transform.position - (Vector2)GameManager._player.transform.position).magnitude > 0.1f)
+        while (((Vector2)transform.position - (Vector2)GameManager._player.transform.position).magnitude > _moveCloseRange)
         {
             //使用findPath時設定findPath終點
             if (_findPath)

@@ -54,41 +54,54 @@ public class UI_save : MonoBehaviour
 			if(Input.GetAxis("Horizontal")>0.5f)
 			{
 				StartCoroutine("_IE_canHandle");
-				if(_choose<8)
+				if(_nextSlot(1)>0)
 				{
-					_8icon.transform.GetChild(_choose).gameObject.GetComponent<UI_Button>()._mouseDown();
+					_8icon.transform.GetChild(_nextSlot(1)-1).gameObject.GetComponent<UI_Button>()._mouseDown();
 					transform.GetComponent<AudioSource>().Play();
 				}
 			}
 			if(Input.GetAxis("Horizontal")<-0.5f)
 			{
 				StartCoroutine("_IE_canHandle");
-				if(_choose>1)
+				if(_nextSlot(-1)>0)
 				{
-					_8icon.transform.GetChild(_choose-2).gameObject.GetComponent<UI_Button>()._mouseDown();
+					_8icon.transform.GetChild(_nextSlot(-1)-1).gameObject.GetComponent<UI_Button>()._mouseDown();
 					transform.GetComponent<AudioSource>().Play();
 				}
 			}
 			if(Input.GetAxis("Vertical")>0.5f)
 			{
 				StartCoroutine("_IE_canHandle");
-				if(_choose>4)
+				if(_nextSlot(-4)>0)
 				{
-					_8icon.transform.GetChild(_choose-5).gameObject.GetComponent<UI_Button>()._mouseDown();
+					_8icon.transform.GetChild(_nextSlot(-4)-1).gameObject.GetComponent<UI_Button>()._mouseDown();
 					transform.GetComponent<AudioSource>().Play();
 				}
 			}
 			if(Input.GetAxis("Vertical")<-0.5f)
 			{
 				StartCoroutine("_IE_canHandle");
-				if(_choose<5)
+				if(_nextSlot(4)>0)
 				{
-					_8icon.transform.GetChild(_choose+3).gameObject.GetComponent<UI_Button>()._mouseDown();
+					_8icon.transform.GetChild(_nextSlot(4)-1).gameObject.GetComponent<UI_Button>()._mouseDown();
 					transform.GetComponent<AudioSource>().Play();
 				}
 			}
 		}
     }
+
+	//往該方向找下一格，讀取時跳過沒有存檔的格子，沒有就回傳0
+	int _nextSlot(int _step)
+	{
+		for(int _slot = _choose+_step; _slot>0 && _slot<9; _slot += _step)
+		{
+			if(_SaveOrLoad || PlayerPrefs.GetString(_slot + "sceneName","")!="")
+			{
+				return _slot;
+			}
+		}
+		return 0;
+	}
 
     void OnDisable()
     {

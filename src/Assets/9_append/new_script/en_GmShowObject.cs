@@ -78,7 +78,9 @@ public class en_GmShowObject : MonoBehaviour
     IEnumerator _IE() {
         while (true) {
             yield return new WaitForSeconds(_updateTime);
-            _v_show();
+            if (GameManager._gameManager != null) {
+                _v_show();
+            }
         }
     }
     // ==========

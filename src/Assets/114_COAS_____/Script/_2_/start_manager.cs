@@ -51,7 +51,7 @@ public class start_manager : MonoBehaviour
                         transform.GetComponent<AudioSource>().Play();
                     }
                 }
-                if (Input.GetKey(KeyCode.Joystick1Button0))
+                if (Input.GetKeyDown(KeyCode.Joystick1Button0))
                 {
                     StartCoroutine("_IE_canHandle");
                     if (_nowChoose >= 0) _button[_nowChoose].GetComponent<UI_Button>()._mouseDown();
