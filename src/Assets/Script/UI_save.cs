@@ -54,36 +54,40 @@ public class UI_save : MonoBehaviour
 			if(Input.GetAxis("Horizontal")>0.5f)
 			{
 				StartCoroutine("_IE_canHandle");
-				if(_nextSlot(1)>0)
+				int _next = _nextSlot(1);
+				if(_next>0)
 				{
-					_8icon.transform.GetChild(_nextSlot(1)-1).gameObject.GetComponent<UI_Button>()._mouseDown();
+					_8icon.transform.GetChild(_next-1).gameObject.GetComponent<UI_Button>()._mouseDown();
 					transform.GetComponent<AudioSource>().Play();
 				}
 			}
 			if(Input.GetAxis("Horizontal")<-0.5f)
 			{
 				StartCoroutine("_IE_canHandle");
-				if(_nextSlot(-1)>0)
+				int _next = _nextSlot(-1);
+				if(_next>0)
 				{
-					_8icon.transform.GetChild(_nextSlot(-1)-1).gameObject.GetComponent<UI_Button>()._mouseDown();
+					_8icon.transform.GetChild(_next-1).gameObject.GetComponent<UI_Button>()._mouseDown();
 					transform.GetComponent<AudioSource>().Play();
 				}
 			}
 			if(Input.GetAxis("Vertical")>0.5f)
 			{
 				StartCoroutine("_IE_canHandle");
-				if(_nextSlot(-4)>0)
+				int _next = _nextSlot(-4);
+				if(_next>0)
 				{
-					_8icon.transform.GetChild(_nextSlot(-4)-1).gameObject.GetComponent<UI_Button>()._mouseDown();
+					_8icon.transform.GetChild(_next-1).gameObject.GetComponent<UI_Button>()._mouseDown();
 					transform.GetComponent<AudioSource>().Play();
 				}
 			}
 			if(Input.GetAxis("Vertical")<-0.5f)
 			{
 				StartCoroutine("_IE_canHandle");
-				if(_nextSlot(4)>0)
+				int _next = _nextSlot(4);
+				if(_next>0)
 				{
-					_8icon.transform.GetChild(_nextSlot(4)-1).gameObject.GetComponent<UI_Button>()._mouseDown();
+					_8icon.transform.GetChild(_next-1).gameObject.GetComponent<UI_Button>()._mouseDown();
 					transform.GetComponent<AudioSource>().Play();
 				}
 			}
