@@ -3,20 +3,20 @@ using UnityEngine.SceneManagement;
 //當該場景沒有gamemanager開頭場景，回開頭場景
 public class ifNoGameManagerReturn0 : MonoBehaviour
 {
-    GameObject _gameMamager;
+    GameObject _gameManager;
     void Start()
     {
 
         try
         {
-            _gameMamager = GameObject.Find("GameManager");
+            _gameManager = GameObject.Find("GameManager");
         }
         catch
         {
             print(1);
             throw;
         }
-        if (_gameMamager == null)
+        if (_gameManager == null)
         {
             SceneManager.LoadScene("0");
         }

@@ -12,19 +12,19 @@ public class screenShock : MonoBehaviour
     IEnumerator _IE()
     {
         int _i = _count;
-        Vector3 _cameraPostion = GameManager._mainCamera.transform.position;
+        Vector3 _cameraPosition = GameManager._mainCamera.transform.position;
         while (_i>0)
         {
             _i--;
-            GameManager._mainCamera.transform.position = new Vector3(-_shockPower, _shockPower, _cameraPostion.z);
+            GameManager._mainCamera.transform.position = new Vector3(-_shockPower, _shockPower, _cameraPosition.z);
             yield return new WaitForSeconds(0.03f);
-            GameManager._mainCamera.transform.position = new Vector3(_shockPower, _shockPower, _cameraPostion.z);
+            GameManager._mainCamera.transform.position = new Vector3(_shockPower, _shockPower, _cameraPosition.z);
             yield return new WaitForSeconds(0.03f);
-            GameManager._mainCamera.transform.position = new Vector3(-_shockPower, -_shockPower, _cameraPostion.z);
+            GameManager._mainCamera.transform.position = new Vector3(-_shockPower, -_shockPower, _cameraPosition.z);
             yield return new WaitForSeconds(0.03f);
-            GameManager._mainCamera.transform.position = new Vector3(_shockPower, -_shockPower, _cameraPostion.z);
+            GameManager._mainCamera.transform.position = new Vector3(_shockPower, -_shockPower, _cameraPosition.z);
             yield return new WaitForSeconds(0.03f);
-            GameManager._mainCamera.transform.position = new Vector3(0, 0, _cameraPostion.z);
+            GameManager._mainCamera.transform.position = new Vector3(0, 0, _cameraPosition.z);
             yield return new WaitForSeconds(0.03f);
         }
     }

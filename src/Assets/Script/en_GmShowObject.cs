@@ -41,25 +41,25 @@ public class en_GmShowObject : MonoBehaviour
     }
     // ==========
     void _v_show() {
-        int _load__v = 0;
+        int _loadValue = 0;
         bool _congruent = false;
         //setting
         if (_load.ToString() == "items") {
-            _load__v = GameManager._gameManager.GetComponent<GameManager>()._save_items[_number];
+            _loadValue = GameManager._gameManager.GetComponent<GameManager>()._save_items[_number];
         } else if (_load.ToString() == "scene") {
-            _load__v = GameManager._gameManager.GetComponent<GameManager>()._save_scene[_number];
+            _loadValue = GameManager._gameManager.GetComponent<GameManager>()._save_scene[_number];
         }
         //judge
         if (_equalGreaterLess.ToString() == "equal") {
-            if (_load__v == _value) {
+            if (_loadValue == _value) {
                 _congruent = true;
             }
         } else if (_equalGreaterLess.ToString() == "greater") {
-            if (_load__v > _value) {
+            if (_loadValue > _value) {
                 _congruent = true;
             }
         } else if (_equalGreaterLess.ToString() == "less") {
-            if (_load__v < _value) {
+            if (_loadValue < _value) {
                 _congruent = true;
             }
         }

@@ -13,20 +13,20 @@ public class handle_showHide : MonoBehaviour {
     // ==========
 
     void _showHide() {
-        bool _Button = true;
+        bool _showButton = true;
 
         if (_whenBagOpenCant) {
             if (GameManager._gameManager.GetComponent<GameManager>()._bagOpen) {
-                _Button = false;
+                _showButton = false;
             }
         }
         if (_whenMenuOpenCant) {
             if (GameManager._gameManager.GetComponent<GameManager>()._menuOpen) {
-                _Button = false;
+                _showButton = false;
             }
         }
 
-        if (_Button) {
+        if (_showButton) {
             _object.SetActive(_showOrHide);
         }
     }

@@ -15,10 +15,10 @@ public class itemsMoveToUI : MonoBehaviour {
         }
         GameManager._UI_sound.transform.Find("getItems").GetComponent<AudioSource>().Play();
         StartCoroutine("_IE");
-        StartCoroutine("_IE2");
+        StartCoroutine("_IE_scale");
     }
 
-    IEnumerator _IE2() {
+    IEnumerator _IE_scale() {
         while (_object.transform.localScale.x < 1.0f) {
             yield return new WaitForSeconds(0.03f);
             if (_object.transform.localScale.x < 1.0f) {

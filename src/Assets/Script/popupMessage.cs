@@ -16,16 +16,16 @@ public class popupMessage : MonoBehaviour
 	IEnumerator _IE()
 	{
 		yield return new WaitForSeconds(0.1f);
-		int _1str;
+		int _charsPerSecond;
 		if(GameManager._gameManager.GetComponent<GameManager>()._language==0)
 		{
-			_1str = 10;
+			_charsPerSecond = 10;
 		}
 		else
 		{
-			_1str = 20;
+			_charsPerSecond = 20;
 		}
-		yield return new WaitForSeconds(((float)_text.GetComponent<Text>().text.Length)/_1str+0.5f);
+		yield return new WaitForSeconds(((float)_text.GetComponent<Text>().text.Length)/_charsPerSecond+0.5f);
 		this.gameObject.SetActive(false);
 	}
 

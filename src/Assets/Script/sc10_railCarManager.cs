@@ -6,11 +6,11 @@ public class sc10_railCarManager : MonoBehaviour
 {
     void OnEnable()
     {
-        _v();
+        _showRails();
         StartCoroutine("_IE");
     }
 
-    void _v()
+    void _showRails()
     {
         if (GameManager._gameManager != null)
         {
@@ -30,7 +30,7 @@ public class sc10_railCarManager : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(0.1f);
-            _v();
+            _showRails();
         }
     }
 }

@@ -118,9 +118,9 @@ public class showChat : MonoBehaviour {
             for (int i = 0 ; i < _text.Length ;i++) {
                 //1
                 if (i > _1lineTextNum) {
-                    for (int _8 = _1lineTextNum;_8 > 0;_8--) {
-                        if (_text.Substring(_8-1, 1) == " ") {
-                            _line1 = _text.Substring(0, _8);
+                    for (int _end = _1lineTextNum;_end > 0;_end--) {
+                        if (_text.Substring(_end-1, 1) == " ") {
+                            _line1 = _text.Substring(0, _end);
                             break;
                         }
                     }
@@ -129,10 +129,10 @@ public class showChat : MonoBehaviour {
                 }
                 //2
                 if (i > _line1.Length + _1lineTextNum) {
-                    for (int _8 = _line1.Length + _1lineTextNum; _8 > 0; _8--) {
-                        if (_text.Substring(_8 - 1, 1) == " ") {
+                    for (int _end = _line1.Length + _1lineTextNum; _end > 0; _end--) {
+                        if (_text.Substring(_end - 1, 1) == " ") {
 
-                            _line2 = _text.Substring(_line1.Length, _8 - _line1.Length);
+                            _line2 = _text.Substring(_line1.Length, _end - _line1.Length);
                             break;
                         }
                     }
@@ -142,10 +142,10 @@ public class showChat : MonoBehaviour {
                 }
                 //3
                 if (i > _line1.Length + _line2.Length + _1lineTextNum) {
-                    for (int _8 = _line1.Length + _line2.Length + _1lineTextNum; _8 > 0; _8--) {
-                        if (_text.Substring(_8 - 1, 1) == " ") {
+                    for (int _end = _line1.Length + _line2.Length + _1lineTextNum; _end > 0; _end--) {
+                        if (_text.Substring(_end - 1, 1) == " ") {
 
-                            _line3 = _text.Substring(_line1.Length + _line2.Length, _8 - _line1.Length - _line2.Length);
+                            _line3 = _text.Substring(_line1.Length + _line2.Length, _end - _line1.Length - _line2.Length);
                             break;
                         }
                     }
@@ -156,9 +156,9 @@ public class showChat : MonoBehaviour {
                 //4
 
                 if (i > _line1.Length + _line2.Length + _line3.Length + _1lineTextNum) {
-                    for (int _8 = _line1.Length + _line2.Length + _line3.Length + _1lineTextNum; _8 > 0; _8--) {
-                        if (_text.Substring(_8 - 1, 1) == " ") {
-                            _line4 = _text.Substring(_line1.Length + _line2.Length + _line3.Length, _8 - _line1.Length - _line2.Length - _line3.Length);
+                    for (int _end = _line1.Length + _line2.Length + _line3.Length + _1lineTextNum; _end > 0; _end--) {
+                        if (_text.Substring(_end - 1, 1) == " ") {
+                            _line4 = _text.Substring(_line1.Length + _line2.Length + _line3.Length, _end - _line1.Length - _line2.Length - _line3.Length);
                             break;
                         }
                     }

@@ -17,9 +17,9 @@ public class showPopupMessage : MonoBehaviour
 
         GameManager._UI_popupMessage.transform.Find("Text").GetComponent<Text>().text = _text;
         GameManager._UI_popupMessage.transform.GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(_text.Length * 30, 67);
-        Invoke("_v", 1.0f);
+        Invoke("_hideSelf", 1.0f);
     }
-    void _v()
+    void _hideSelf()
     {
         this.gameObject.SetActive(false);
     }

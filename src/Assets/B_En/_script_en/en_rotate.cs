@@ -16,11 +16,11 @@ public class en_rotate : MonoBehaviour {
 			_object = gameObject;
 		}
 		if (_rotate != 0 && _time != 0) {
-			StartCoroutine ("_IE2");
+			StartCoroutine ("_IE");
 		}
 	}
 
-	IEnumerator _IE2()
+	IEnumerator _IE()
 	{
 		float _f=0;
 		float _speed = _rotate / (_time / 0.02f);
