@@ -138,29 +138,29 @@ public class BagTests
         Assert.False(move.gameObject.activeSelf);
     }
 
-    static void Change(en_changeGm.option2 what, en_changeGm.option3 how, int value) =>
+    static void Change(en_changeGm.saveArray what, en_changeGm.operation how, int value) =>
         Game.Show<en_changeGm>(change => (change._change, change._equalGreaterLess, change._number, change._value) = (what, how, 40, value));
 
     [Fact]
     public void En_changeGm_sets_adds_to_and_takes_from_items_and_scene()
     {
         GameManager gm = Game.NewGame();
-        foreach (var what in new[] { en_changeGm.option2.items, en_changeGm.option2.scene })
+        foreach (var what in new[] { en_changeGm.saveArray.items, en_changeGm.saveArray.scene })
         {
-            Change(what, en_changeGm.option3.equal, 5);
-            Change(what, en_changeGm.option3.plus, 3);
-            Change(what, en_changeGm.option3.reduce, 2);
+            Change(what, en_changeGm.operation.equal, 5);
+            Change(what, en_changeGm.operation.plus, 3);
+            Change(what, en_changeGm.operation.reduce, 2);
         }
         Assert.Equal((6, 6), (gm._save_items[40], gm._save_scene[40]));
     }
 
-    static GameObject Show(en_GmShowObject.option3 how, int value, bool showOrHide, bool ifFalse, bool update = false)
+    static GameObject Show(en_GmShowObject.comparison how, int value, bool showOrHide, bool ifFalse, bool update = false)
     {
         GameObject target = Scenes.Obj("target");
         target.SetActive(!showOrHide);
         Game.Show<en_GmShowObject>(show =>
         {
-            (show._object, show._load, show._number, show._equalGreaterLess, show._value) = (target, en_GmShowObject.option2.scene, 30, how, value);
+            (show._object, show._load, show._number, show._equalGreaterLess, show._value) = (target, en_GmShowObject.saveArray.scene, 30, how, value);
             (show._showOrHide, show._ifFalseHideOrShow, show._update) = (showOrHide, ifFalse, update);
         });
         return target;
@@ -171,13 +171,13 @@ public class BagTests
     {
         GameManager gm = Game.NewGame();
         gm._save_scene[30] = 2;
-        Assert.True(Show(en_GmShowObject.option3.equal, 2, true, false).activeSelf);
-        Assert.True(Show(en_GmShowObject.option3.greater, 1, true, false).activeSelf);
-        Assert.False(Show(en_GmShowObject.option3.greater, 2, true, false).activeSelf);
-        Assert.True(Show(en_GmShowObject.option3.less, 3, true, false).activeSelf);
-        Assert.False(Show(en_GmShowObject.option3.equal, 2, false, false).activeSelf);
-        Assert.True(Show(en_GmShowObject.option3.less, 2, false, true).activeSelf);
-        GameObject target = Show(en_GmShowObject.option3.equal, 5, true, false, true);
+        Assert.True(Show(en_GmShowObject.comparison.equal, 2, true, false).activeSelf);
+        Assert.True(Show(en_GmShowObject.comparison.greater, 1, true, false).activeSelf);
+        Assert.False(Show(en_GmShowObject.comparison.greater, 2, true, false).activeSelf);
+        Assert.True(Show(en_GmShowObject.comparison.less, 3, true, false).activeSelf);
+        Assert.False(Show(en_GmShowObject.comparison.equal, 2, false, false).activeSelf);
+        Assert.True(Show(en_GmShowObject.comparison.less, 2, false, true).activeSelf);
+        GameObject target = Show(en_GmShowObject.comparison.equal, 5, true, false, true);
         Assert.False(target.activeSelf);
         gm._save_scene[30] = 5;
         Engine.Run(0.4f);

@@ -12,18 +12,18 @@ public class en_GmShowObject : MonoBehaviour
     public GameObject _object;
     public bool _showOrHide = true;
     public bool _ifFalseHideOrShow;
-    public enum option2 {
+    public enum saveArray {
         items,
         scene
     }
-    public option2 _load;
+    public saveArray _load;
     public int _number;
-    public enum option3 {
+    public enum comparison {
         equal,
         greater,
         less
     }
-    public option3 _equalGreaterLess;
+    public comparison _equalGreaterLess;
     public int _value;
     public bool _update;
     public float _updateTime = 0.5f;
@@ -44,21 +44,21 @@ public class en_GmShowObject : MonoBehaviour
         int _loadValue = 0;
         bool _congruent = false;
         //setting
-        if (_load.ToString() == "items") {
+        if (_load == saveArray.items) {
             _loadValue = GameManager._gameManager.GetComponent<GameManager>()._save_items[_number];
-        } else if (_load.ToString() == "scene") {
+        } else if (_load == saveArray.scene) {
             _loadValue = GameManager._gameManager.GetComponent<GameManager>()._save_scene[_number];
         }
         //judge
-        if (_equalGreaterLess.ToString() == "equal") {
+        if (_equalGreaterLess == comparison.equal) {
             if (_loadValue == _value) {
                 _congruent = true;
             }
-        } else if (_equalGreaterLess.ToString() == "greater") {
+        } else if (_equalGreaterLess == comparison.greater) {
             if (_loadValue > _value) {
                 _congruent = true;
             }
-        } else if (_equalGreaterLess.ToString() == "less") {
+        } else if (_equalGreaterLess == comparison.less) {
             if (_loadValue < _value) {
                 _congruent = true;
             }
