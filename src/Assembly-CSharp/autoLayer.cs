@@ -11,7 +11,7 @@ public class autoLayer : MonoBehaviour
     public void OnEnable()
     {
         //讀取自己和子物件的sprite
-        _layer = 100 - (int)((transform.transform.position.y * 20f));
+        _layer = 100 - (int)(transform.position.y * 20f);
         _ChangeLayer(this.transform, _layer);
         if (_update)
         {

@@ -16,6 +16,6 @@ public class playerScale : MonoBehaviour
         {
             _d = -1;
         }
-        GameManager._player.transform.GetChild(0).gameObject.transform.localScale = new Vector3(_d, 1, 1);
+        GameManager._player.transform.GetChild(0).localScale = new Vector3(_d, 1, 1);
     }
 }

@@ -58,9 +58,8 @@ public class UI_bag : MonoBehaviour
 
 		foreach(Transform ii in _icon.transform)
 		{
-			Component _component = ii;
-			_component.gameObject.SetActive(false);
-			_component.gameObject.GetComponent<Image>().sprite = Instantiate(Resources.Load<Sprite>("UI/itemsIcon/none"));
+			ii.gameObject.SetActive(false);
+			ii.gameObject.GetComponent<Image>().sprite = Instantiate(Resources.Load<Sprite>("UI/itemsIcon/none"));
 		}
 
 		int _3x3Num = 0;

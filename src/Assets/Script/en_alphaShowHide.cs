@@ -68,7 +68,7 @@ public class en_alphaShowHide : MonoBehaviour {
 
     IEnumerator _IE_showAndHide() {
         //show
-        if (_show || _showAndHide) {        //show
+        if (_show || _showAndHide) {
             _alpha = _mini;
             _ChangeAlpha(_gameObject.transform);
             yield return new WaitForSeconds(_waitingTime);
@@ -85,7 +85,7 @@ public class en_alphaShowHide : MonoBehaviour {
         yield return new WaitForSeconds(_showWaiting);
 
         //hide
-        if (_hide || _showAndHide) {        //hide
+        if (_hide || _showAndHide) {
             _alpha = _max;
             _ChangeAlpha(_gameObject.transform);
             yield return new WaitForSeconds(_waitingTime);

@@ -11,16 +11,14 @@ public class randomShowChild : MonoBehaviour {
 
     public void OnEnable() {
         if (_object == null) {
-            _object = this.transform.gameObject;
+            _object = this.gameObject;
         }
 
         foreach (Transform _child in _object.transform) {
             _child.gameObject.SetActive(false);
         }
 
-        int _random = 0;
-
-        _random = Random.Range(0, _object.transform.childCount);
+        int _random = Random.Range(0, _object.transform.childCount);
         _object.transform.GetChild(_random).gameObject.SetActive(true);
     }
 }

@@ -13,7 +13,7 @@ public class showAllChild : MonoBehaviour {
 
     public void OnEnable() {
         if (_object == null) {
-            _object = this.transform.gameObject;
+            _object = this.gameObject;
         }
 
         foreach (Transform _child in _object.transform) {

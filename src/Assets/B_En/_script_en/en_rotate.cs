@@ -7,10 +7,8 @@ public class en_rotate : MonoBehaviour {
 	public float _rotate;
 	public float _time;
 	public bool _doneHideSelf;
-	int _count2;
 
 	void OnEnable () {
-		_count2 = 0;
 		StopAllCoroutines ();
 		if (_object == null) {
 			_object = gameObject;
