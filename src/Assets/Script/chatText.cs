@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class chatText : MonoBehaviour {
-    /*status: incomplete
-        [/position]
-    */
     [TextArea]
     public string _text;
 

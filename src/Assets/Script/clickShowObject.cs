@@ -3,9 +3,6 @@ using UnityEngine;
 public class clickShowObject : MonoBehaviour
 {
 
-    /*status: incomplete
-        [/show task]
-    */
     public GameObject _object;
     public bool _showOrHide = true;
     public bool _whenBagOpenCant;

@@ -5,10 +5,6 @@ using UnityEngine;
 public class en_GmShowObject : MonoBehaviour
 {
 
-    /*status: passed
-        [/enable, /update]
-        [/update]
-    */
     public GameObject _object;
     public bool _showOrHide = true;
     public bool _ifFalseHideOrShow;

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class en_alphaShowHide : MonoBehaviour {
-    /*status:completed
-    [/enable , update]
+    /*
     loop : will switch to enable
     ==========    
     'show' 'hide' 'showAndHide' :
@@ -18,7 +17,6 @@ public class en_alphaShowHide : MonoBehaviour {
     'max' : max alpha
     'mini' : 
     ==========
-    [/update]
     */
     public GameObject _gameObject;
     public float _waitingTime;

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class en_hideAllChild : MonoBehaviour
 {
-    /*status: complete
-    [/enable]
-    */
 
     public GameObject _object;
 

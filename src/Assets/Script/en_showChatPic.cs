@@ -5,9 +5,6 @@ using UnityEngine;
 public class en_showChatPic : MonoBehaviour
 {
 
-    /*status: incomplete
-        [/enable]
-    */
     public string _picName;
     public bool _isPlayerPosition;
     public float _waitingTime;

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class en_showHide : MonoBehaviour {
-    /*status: complete
-    [/enable, /disable]
-    */
     public float _waitingTime;
     public GameObject _enShow;
     public GameObject _enHide;

@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class handle_showHide : MonoBehaviour {
-    /*status: complete
-    [/update]
-    */
     public GameObject _object;
     public bool _whenBagOpenCant;
     public bool _whenMenuOpenCant;

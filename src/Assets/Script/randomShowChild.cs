@@ -1,10 +1,6 @@
 using UnityEngine;
 
 public class randomShowChild : MonoBehaviour {
-    /*status: complete
-    [/enable]
-    basic
-    */
     public GameObject _object;
 
     // ==========

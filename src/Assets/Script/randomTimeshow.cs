@@ -5,10 +5,6 @@ using UnityEngine;
 public class randomTimeshow : MonoBehaviour
 {
 
-	/*status: completed
-	[/enable]
-	[/waitingTime]
-	*/
 
     public GameObject _object;
     public Vector2 _randomTime;

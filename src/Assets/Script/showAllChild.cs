@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class showAllChild : MonoBehaviour {
-    /*status: complete
-    [/enable]
-    */
     public GameObject _object;
     public float _waitingTime;
 

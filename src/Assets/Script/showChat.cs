@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class showChat : MonoBehaviour {
-    /*status: incomplete
-        [/enable , /update ,/position ,/outScreen ,/autoTextBg]
-    */
     public int _chatNum;
     public GameObject _position;
     public bool _onPlayer;
